@@ -277,7 +277,7 @@ namespace ble_hub
                 {
                     ts_value = configData.devices[0].value;
                     hr_value = configData.devices[1].value;
-                    this.Invoke((MethodInvoker)delegate ()
+                    this.BeginInvoke((MethodInvoker)delegate ()
                     {
                         textBoxTSValue.Text = configData.devices[0].value;
                         textBoxHRValue.Text = configData.devices[1].value;
