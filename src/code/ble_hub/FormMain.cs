@@ -205,7 +205,7 @@ namespace ble_hub
                 configData.devices[0].value = speed.ToString();
                 configData.devices[1].value = hr.ToString();
 
-                this.Invoke((MethodInvoker)delegate ()
+                this.BeginInvoke((MethodInvoker)delegate ()
                 {
                     textBoxTSValue.Text = configData.devices[0].value;
                     textBoxHRValue.Text = configData.devices[1].value;

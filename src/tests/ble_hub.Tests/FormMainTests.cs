@@ -122,7 +122,9 @@ namespace ble_hub.Tests
             });
             Assert.Equal(new[] { "0 72", "1 73", "2 73", "2 72", "1 71", "0 70", "1 71" }, shown);
 
+            Thread.Sleep(700); // the window is busy when the next values come and Stop is pressed
             Click("buttonSimulate");
+            Application.DoEvents();
             var devices = JObject.Parse(File.ReadAllText(ConfigPath))["devices"];
             Assert.Equal(Text("textBoxTSValue") + " " + Text("textBoxHRValue"), devices[0]["value"] + " " + devices[1]["value"]);
             Assert.EndsWith("Simulating stopped.\r\n", Text("textBoxOutput"));
