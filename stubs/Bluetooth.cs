@@ -19,10 +19,9 @@ namespace Windows.Devices.Bluetooth
 
         private readonly GattDeviceService service;
 
-        // fields: name service characteristic properties notification...; a name alone cannot be reached.
+        // fields: name service characteristic properties notification...
         internal BluetoothLEDevice(string[] fields, CancellationToken stop)
         {
-            if (fields.Length < 4) return;
             var properties = (GattCharacteristicProperties)Enum.Parse(typeof(GattCharacteristicProperties), fields[3]);
             var notifications = fields.Skip(4).Select(hex => Enumerable.Range(0, hex.Length / 2)
                 .Select(i => Convert.ToByte(hex.Substring(2 * i, 2), 16)).ToArray()).ToArray();
@@ -44,16 +43,14 @@ namespace Windows.Devices.Bluetooth
 
         public Task<GattDeviceServicesResult> GetGattServicesAsync()
         {
-            return Task.FromResult(service == null
-                ? new GattDeviceServicesResult(GattCommunicationStatus.Unreachable, new GattDeviceService[0])
-                : new GattDeviceServicesResult(GattCommunicationStatus.Success, new[] { service }));
+            return Task.FromResult(new GattDeviceServicesResult(GattCommunicationStatus.Success, new[] { service }));
         }
     }
 }
 
 namespace Windows.Devices.Bluetooth.GenericAttributeProfile
 {
-    public enum GattCommunicationStatus { Success, Unreachable }
+    public enum GattCommunicationStatus { Success }
 
     [Flags]
     public enum GattCharacteristicProperties { Read = 2, Notify = 16 }

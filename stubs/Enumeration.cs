@@ -53,7 +53,7 @@ namespace Windows.Devices.Enumeration
                     string[] fields = lines[i].Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
                     if (fields.Length == 0 || fields[0].StartsWith("#")) continue;
                     var info = new DeviceInformation { Id = path + "#" + (i + 1), Name = fields[0] };
-                    BluetoothLEDevice.Found[info.Id] = new BluetoothLEDevice(fields, stop.Token);
+                    if (fields.Length >= 4) BluetoothLEDevice.Found[info.Id] = new BluetoothLEDevice(fields, stop.Token);
                     Added?.Invoke(this, info);
                 }
                 EnumerationCompleted?.Invoke(this, null);

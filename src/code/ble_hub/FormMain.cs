@@ -310,8 +310,8 @@ namespace ble_hub
             {
                 OutputAppend("Pair with " + args.Name + " ......");
                 bleDeviceCycling = await BluetoothLEDevice.FromIdAsync(args.Id);
-                GattDeviceServicesResult resultServices = await bleDeviceCycling.GetGattServicesAsync();
-                if (resultServices.Status == GattCommunicationStatus.Success)
+                GattDeviceServicesResult resultServices = bleDeviceCycling == null ? null : await bleDeviceCycling.GetGattServicesAsync();
+                if (resultServices?.Status == GattCommunicationStatus.Success)
                 {
                     OutputAppend(" succeeded!\r\n");
                     var services = resultServices.Services;
@@ -355,8 +355,8 @@ namespace ble_hub
             {
                 OutputAppend("Pair with " + args.Name + " ......");
                 bleDeviceHeartRate = await BluetoothLEDevice.FromIdAsync(args.Id);
-                GattDeviceServicesResult resultServices = await bleDeviceHeartRate.GetGattServicesAsync();
-                if (resultServices.Status == GattCommunicationStatus.Success)
+                GattDeviceServicesResult resultServices = bleDeviceHeartRate == null ? null : await bleDeviceHeartRate.GetGattServicesAsync();
+                if (resultServices?.Status == GattCommunicationStatus.Success)
                 {
                     OutputAppend(" succeeded!\r\n");
                     var services = resultServices.Services;
