@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
@@ -13,7 +14,7 @@ namespace ble_hub
     public partial class FormMain : Form
     {
         private string configFile = @"C:/inetpub/wwwroot/360/bluetoothle_devices.json";
-        private BluetoothLEHub configData;
+        private BluetoothLEHub configData = new BluetoothLEHub { devices = new List<BluetoothLEHubDevice> { new BluetoothLEHubDevice(), new BluetoothLEHubDevice() } };
         private Thread threadSim;
         private bool threadSimRunning = false;
         private int speedMin = 0;
@@ -73,7 +74,16 @@ namespace ble_hub
 
         private void LoadConfig()
         {
-            string s = File.ReadAllText(configFile);
+            string s;
+            try
+            {
+                s = File.ReadAllText(configFile);
+            }
+            catch (IOException ex)
+            {
+                textBoxOutput.AppendText(ex.Message + "\r\n");
+                return;
+            }
             configData = Newtonsoft.Json.JsonConvert.DeserializeObject<BluetoothLEHub>(s);
             textBoxTSDevName.Text = configData.devices[0].dev_name;
             textBoxTSServiceId.Text = configData.devices[0].service_id;
@@ -99,7 +109,17 @@ namespace ble_hub
                 configData.devices[1].value = textBoxHRValue.Text;
             }
             string s = Newtonsoft.Json.JsonConvert.SerializeObject(configData, Newtonsoft.Json.Formatting.Indented);
-            File.WriteAllText(configFile, s);
+            try
+            {
+                File.WriteAllText(configFile, s);
+            }
+            catch (IOException ex)
+            {
+                this.BeginInvoke((MethodInvoker)delegate ()
+                {
+                    textBoxOutput.AppendText(ex.Message + "\r\n");
+                });
+            }
         }
 
         private void textBoxTSDevName_TextChanged(object sender, EventArgs e)

@@ -102,6 +102,24 @@ namespace ble_hub.Tests
         }
 
         [Fact]
+        public void AMissingFileOrFolderIsReportedAndTheFormGoesOn()
+        {
+            File.Delete(ConfigPath);
+            Open();
+            Assert.Contains("bluetoothle_devices.json", Text("textBoxOutput"));
+            Type("textBoxTSDevName", "Bike");
+            Click("buttonSave");
+            Assert.Equal("Bike", (string)JObject.Parse(File.ReadAllText(ConfigPath))["devices"][0]["dev_name"]);
+
+            Type("textBoxFilePath", "missing/other.json");
+            Click("buttonLoad");
+            Click("buttonSave");
+            Application.DoEvents();
+            Assert.Equal("Bike", Text("textBoxTSDevName"));
+            Assert.Equal(2, Text("textBoxOutput").Split('\n').Count(line => line.Contains("missing/other.json")));
+        }
+
+        [Fact]
         public void SimulateStepsBetweenMinAndMaxUntilStopped()
         {
             Open();
