@@ -465,22 +465,22 @@ namespace ble_hub
 
         private void textBoxSpeedMin_TextChanged(object sender, EventArgs e)
         {
-            speedMin = int.Parse(textBoxSpeedMin.Text);
+            if (int.TryParse(textBoxSpeedMin.Text, out int value)) speedMin = value;
         }
 
         private void textBoxSpeedMax_TextChanged(object sender, EventArgs e)
         {
-            speedMax = int.Parse(textBoxSpeedMax.Text);
+            if (int.TryParse(textBoxSpeedMax.Text, out int value)) speedMax = value;
         }
 
         private void textBoxHRMin_TextChanged(object sender, EventArgs e)
         {
-            hrMin = int.Parse(textBoxHRMin.Text);
+            if (int.TryParse(textBoxHRMin.Text, out int value)) hrMin = value;
         }
 
         private void textBoxHRMax_TextChanged(object sender, EventArgs e)
         {
-            hrMax = int.Parse(textBoxHRMax.Text);
+            if (int.TryParse(textBoxHRMax.Text, out int value)) hrMax = value;
         }
     }
 }

@@ -123,6 +123,7 @@ namespace ble_hub.Tests
         public void SimulateStepsBetweenMinAndMaxUntilStopped()
         {
             Open();
+            Type("textBoxSpeedMax", "");
             Type("textBoxSpeedMax", "2");
             Type("textBoxHRMin", "70");
             Type("textBoxHRMax", "73");
