@@ -424,13 +424,12 @@ namespace ble_hub
             reader.ReadByte();
             reader.ReadByte();
             byte wl = reader.ReadByte();
-            int wh = Convert.ToInt32(reader.ReadByte());
+            int wh = reader.ReadByte();
             wh <<= 8;
-            wh += Convert.ToInt32(wl);
-            wh = Convert.ToInt32(Math.Sqrt(Convert.ToDouble(wh) / 50.0) * 10.0);
+            wh += wl;
+            wh = Convert.ToInt32(Math.Sqrt(wh / 50.0) * 10.0);
             OutputAppend(string.Format("---Notify from Cyclinge {0} km/h\r\n", wh));
-            var data = string.Format("{0}", wh);
-            configData.devices[0].value = data;
+            configData.devices[0].value = wh.ToString();
         }
 
         private void Characteristic_ValueChangedHeartRate(GattCharacteristic sender, GattValueChangedEventArgs args)
@@ -439,8 +438,7 @@ namespace ble_hub
             byte ld = reader.ReadByte();
             byte wh = reader.ReadByte();
             OutputAppend(string.Format("---Notify from Heart Rate {0} - {1}\r\n", ld, wh));
-            var data = string.Format("{0}", wh);
-            configData.devices[1].value = data;
+            configData.devices[1].value = wh.ToString();
         }
 
         private void DeviceWatcher_Stopped(DeviceWatcher sender, object args)
