@@ -435,10 +435,10 @@ namespace ble_hub
         private void Characteristic_ValueChangedHeartRate(GattCharacteristic sender, GattValueChangedEventArgs args)
         {
             DataReader reader = DataReader.FromBuffer(args.CharacteristicValue);
-            byte ld = reader.ReadByte();
-            byte wh = reader.ReadByte();
-            OutputAppend(string.Format("---Notify from Heart Rate {0} - {1}\r\n", ld, wh));
-            configData.devices[1].value = wh.ToString();
+            byte flags = reader.ReadByte();
+            byte heartRate = reader.ReadByte();
+            OutputAppend(string.Format("---Notify from Heart Rate {0} - {1}\r\n", flags, heartRate));
+            configData.devices[1].value = heartRate.ToString();
         }
 
         private void DeviceWatcher_Stopped(DeviceWatcher sender, object args)
